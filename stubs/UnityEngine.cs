@@ -45,27 +45,46 @@ namespace UnityEngine
 		public GameObject (string name)
 		{
 			this.name = name;
-			transform = AddComponent<RectTransform> ();
+			transform = new RectTransform { gameObject = this };
+			components.Add (transform);
 			scene.Add (this);
 		}
 
 		bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		/// <summary>
-		/// Awake runs as the component is added, as in Unity.
+		/// Awake runs as the component is added, as in Unity; on an inactive object, once it is
+		/// made active, so a host can set the component's fields first.
 		/// </summary>
 		public T AddComponent<T> () where T : Component, new()
 		{
 			T component = new T ();
 			component.gameObject = this;
 			components.Add (component);
-			Invoke (component, "Awake", new object[0]);
+			Wake ();
 			return component;
 		}
 
 		public void SetActive (bool value)
 		{
 			activeSelf = value;
+			Wake ();
+		}
+
+		void Wake ()
+		{
+			if (!activeInHierarchy) {
+				return;
+			}
+			foreach (Component component in components.ToArray ()) {
+				if (!component.awake) {
+					component.awake = true;
+					Invoke (component, "Awake", new object[0]);
+				}
+			}
+			for (int i = 0; i < transform.childCount; i++) {
+				transform.GetChild (i).gameObject.Wake ();
+			}
 		}
 
 		public T GetComponent<T> ()
@@ -169,6 +188,8 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
+		internal bool awake;
+
 		public GameObject gameObject { get; internal set; }
 
 		public Transform transform => gameObject.transform;
@@ -225,7 +246,7 @@ namespace UnityEngine
 
 	public class RectTransform : Transform
 	{
-		public Vector3 localScale;
+		public Vector3 localScale = new Vector3 { x = 1, y = 1, z = 1 };
 	}
 
 	public struct Vector2
