@@ -54,8 +54,9 @@ public class DoubleInputAction : UnityEngine.Object, ICloneable {
 
     public virtual bool IsEqualTo(DoubleInputAction otherAction)
     {
-        // Chooses the pairing only from the side of otherAction.InputAction1.
-        if (otherAction.InputAction1.controllerSide == ControllerManager.ControllerSide.Left)
+        // Pairs the inputs on the same side: 1 with 1 when both InputAction1 are on one side,
+        // otherwise crossed.
+        if (otherAction.InputAction1.controllerSide == InputAction1.controllerSide)
         {
             return InputAction1.IsEqualTo(otherAction.InputAction1) && InputAction2.IsEqualTo(otherAction.InputAction2);
         }

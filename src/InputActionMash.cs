@@ -31,11 +31,11 @@ public class InputActionMash : InputAction
 			pressTimes.Add (Time.time);
 		}
 		previouslyIsPressed = isPressed;
+		CleanTimes ();
 	}
 
 	/// <summary>
-	/// Would drop releases older than mashInterval, but nothing shown calls it, so the counts only
-	/// grow until Reset.
+	/// Drops releases older than mashInterval, so only the releases of the last interval count.
 	/// </summary>
 	private void CleanTimes ()
 	{

@@ -81,7 +81,7 @@ public class Ritual : MonoBehaviour {
 
 		if(stepTimeP2>maxStepTime && currentStepP2 >0)
 		{
-			Debug.Log("P1 time limit. retrocesìde");
+			Debug.Log("P2 time limit. retrocesìde");
 			currentStepP2--;
 			stepTimeP2=0;
 		}
@@ -107,8 +107,8 @@ public class Ritual : MonoBehaviour {
 		else if(ritualP2[currentStepP2].IsVerified(ControllerManager.ControllerIndex.Second))
 		{
 			Debug.Log("ritualP2 step "+currentStepP2+" verified for p2");
-			// Resetea el ritual de P1 para accionar con P2
-			ritualP1[currentStepP2].Reset();
+			// Resetea el paso logrado de P2
+			ritualP2[currentStepP2].Reset();
 			currentStepP2++;
 			stepTimeP2=0;
 		}
