@@ -50,21 +50,29 @@ public class Scene
 			if (i == 0) {
 				fsms [i].Enter (new SetInputActionSequence { actionSequenceVar = sequence, level = new FsmEnum { Value = level } });
 			}
-			listeners [i] = new InputListener {
-				actionSequenceVar = sequence,
-				delayTime = 0.5f,
-				actionPerformedEvent = new FsmEvent ("actionPerformed"),
-				actionRevertedEvent = new FsmEvent ("actionReverted"),
-				nextActionEvent = new FsmEvent ("nextAction"),
-				gameEndEvent = new FsmEvent ("gameEnd"),
-				verifiedRatioChangeEvent = new FsmEvent ("verifiedRatioChange"),
-				currActionVar = new FsmObject (),
-				currPercVar = new FsmFloat (),
-				controllerIndex = (ControllerManager.ControllerIndex)i,
-			};
+			listeners [i] = Listener (sequence, (ControllerManager.ControllerIndex)i);
 			fsms [i].Enter (listeners [i]);
 		}
 		Route ();
+	}
+
+	/// <summary>
+	/// A team's listener on the sequence that both teams share.
+	/// </summary>
+	public static InputListener Listener (FsmObject sequence, ControllerManager.ControllerIndex controllerIndex)
+	{
+		return new InputListener {
+			actionSequenceVar = sequence,
+			delayTime = 0.5f,
+			actionPerformedEvent = new FsmEvent ("actionPerformed"),
+			actionRevertedEvent = new FsmEvent ("actionReverted"),
+			nextActionEvent = new FsmEvent ("nextAction"),
+			gameEndEvent = new FsmEvent ("gameEnd"),
+			verifiedRatioChangeEvent = new FsmEvent ("verifiedRatioChange"),
+			currActionVar = new FsmObject (),
+			currPercVar = new FsmFloat (),
+			controllerIndex = controllerIndex,
+		};
 	}
 
 	void Panel (string name)
