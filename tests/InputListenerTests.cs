@@ -1,4 +1,3 @@
-using System.Linq;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using Xunit;
@@ -6,13 +5,6 @@ using static ControllerManager;
 
 public class InputListenerTests
 {
-	static string Sent (Fsm fsm)
-	{
-		string sent = string.Join (", ", fsm.sentEvents.Select (fsmEvent => fsmEvent.Name));
-		fsm.sentEvents.Clear ();
-		return sent;
-	}
-
 	[Fact]
 	public void ListenerStepsForwardBackSkipsAndEnds ()
 	{
@@ -29,32 +21,32 @@ public class InputListenerTests
 		System.Action tick = () => { first.Tick (); second.Tick (); };
 		var current = (DoubleInputAction)listener.currActionVar.Value;
 		Assert.True (current != steps [0] && current.IsEqualTo (steps [0]));
-		Assert.Equal (("nextAction", "nextAction"), (Sent (first), Sent (second)));
+		Assert.Equal (("nextAction", "nextAction"), (Play.Sent (first), Play.Sent (second)));
 
 		Play.Frames (1, "LB_1 RB_1", tick);
-		Assert.Equal (("actionPerformed", 0.5f), (Sent (first), listener.currPercVar.Value));
+		Assert.Equal (("actionPerformed", 0.5f), (Play.Sent (first), listener.currPercVar.Value));
 		Play.Frames (9, "", tick);
-		Assert.Equal ("", Sent (first));
+		Assert.Equal ("", Play.Sent (first));
 		Play.Frames (2, "", tick);
-		Assert.Equal ("nextAction", Sent (first));
+		Assert.Equal ("nextAction", Play.Sent (first));
 		Play.Frames (55, "", tick);
-		Assert.Equal ("", Sent (first));
+		Assert.Equal ("", Play.Sent (first));
 		Play.Frames (10, "", tick);
-		Assert.Equal (("actionPerformed, actionReverted, nextAction", 0f), (Sent (first), listener.currPercVar.Value));
+		Assert.Equal (("actionPerformed, actionReverted, nextAction", 0f), (Play.Sent (first), listener.currPercVar.Value));
 		Play.Frames (80, "", tick);
-		Assert.Equal (("", ""), (Sent (first), Sent (second)));
+		Assert.Equal (("", ""), (Play.Sent (first), Play.Sent (second)));
 
 		Play.Frames (1, "J", tick);
-		Assert.Equal (("", "actionPerformed"), (Sent (first), Sent (second)));
+		Assert.Equal (("", "actionPerformed"), (Play.Sent (first), Play.Sent (second)));
 		Play.Frames (11, "", tick);
-		Assert.Equal ("nextAction", Sent (second));
+		Assert.Equal ("nextAction", Play.Sent (second));
 		Play.Frames (1, "E", tick);
-		Assert.Equal (("actionPerformed", ""), (Sent (first), Sent (second)));
+		Assert.Equal (("actionPerformed", ""), (Play.Sent (first), Play.Sent (second)));
 		Play.Frames (11, "", tick);
-		Assert.Equal ("nextAction", Sent (first));
+		Assert.Equal ("nextAction", Play.Sent (first));
 		Play.Frames (1, "LB_1", tick);
-		Assert.Equal ("verifiedRatioChange", Sent (first));
+		Assert.Equal ("verifiedRatioChange", Play.Sent (first));
 		Play.Frames (1, "LB_1 LS_1 RB_1 RS_1", tick);
-		Assert.Equal (("verifiedRatioChange, actionPerformed, gameEnd", 1f), (Sent (first), listener.currPercVar.Value));
+		Assert.Equal (("verifiedRatioChange, actionPerformed, gameEnd", 1f), (Play.Sent (first), listener.currPercVar.Value));
 	}
 }

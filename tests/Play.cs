@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using HutongGames.PlayMaker;
 
 /// <summary>
 /// Frames of gamepad input through the example's host, with the code under test run after each.
@@ -22,5 +24,15 @@ static class Play
 			Frames (1, line, update);
 			Frames (1, "", update);
 		}
+	}
+
+	/// <summary>
+	/// The names of the events that the FSM sent since the last call.
+	/// </summary>
+	public static string Sent (Fsm fsm)
+	{
+		string sent = string.Join (", ", fsm.sentEvents.Select (fsmEvent => fsmEvent.Name));
+		fsm.sentEvents.Clear ();
+		return sent;
 	}
 }

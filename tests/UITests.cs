@@ -1,6 +1,8 @@
+using System.Linq;
 using HutongGames.PlayMaker;
 using HutongGames.PlayMaker.Actions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static ControllerManager;
 
@@ -23,6 +25,33 @@ public class UITests
 		panel.gameObject.SendMessage ("Update");
 		Assert.Equal ("LeftBumper+LeftStickPress", scene.Shows (panel.GetChild (0)));
 		Assert.Equal ("RightButtonUp pulsing", scene.Shows (panel.GetChild (1)));
+		Object.Destroy (scene.canvas);
+	}
+
+	[Fact]
+	public void HideUIAnimatesOutThenHidesItsPanelAndCloseUIHidesBoth ()
+	{
+		var scene = new Scene (DoubleInputActionRepository.Level.Summoning);
+		GameObject left = scene.canvas.transform.GetChild (0).gameObject;
+		GameObject right = scene.canvas.transform.GetChild (1).gameObject;
+		Image[] shown = left.GetComponentsInChildren<Image> ();
+		string[] names = shown.Select (image => image.sprite.name).ToArray ();
+		Assert.NotEmpty (shown);
+
+		scene.fsms [0].Enter (new HideUIFirst ());
+		for (int i = 0; i < shown.Length; i++) {
+			Assert.Same (SpritesLoader.Instance.ButtonAnimations1 [names [i]], shown [i].sprite);
+		}
+		Assert.Empty (left.GetComponentsInChildren<Image> ());
+		Assert.NotEmpty (right.GetComponentsInChildren<Image> ());
+		scene.fsms [1].Enter (new HideUISecond ());
+		Assert.Empty (right.GetComponentsInChildren<Image> ());
+
+		scene.fsms [0].Enter (new UpdateUIFirst { action = scene.listeners [0].currActionVar });
+		scene.fsms [1].Enter (new UpdateUISecond { action = scene.listeners [1].currActionVar });
+		Assert.NotEmpty (left.GetComponentsInChildren<Image> ());
+		scene.fsms [0].Enter (new CloseUI ());
+		Assert.Empty (left.GetComponentsInChildren<Image> ().Concat (right.GetComponentsInChildren<Image> ()));
 		Object.Destroy (scene.canvas);
 	}
 }
