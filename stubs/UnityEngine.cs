@@ -199,15 +199,6 @@ namespace UnityEngine
 			return gameObject.GetComponent<T> ();
 		}
 
-		public T GetComponentInChildren<T> ()
-		{
-			return gameObject.GetComponentInChildren<T> ();
-		}
-
-		public T[] GetComponentsInChildren<T> ()
-		{
-			return gameObject.GetComponentsInChildren<T> ();
-		}
 	}
 
 	public class Behaviour : Component
