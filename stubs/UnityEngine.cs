@@ -198,7 +198,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T> ();
 		}
-
 	}
 
 	public class Behaviour : Component
