@@ -20,7 +20,7 @@ public class Scene
 
 	readonly List<GameObject> scripted = new List<GameObject> ();
 	readonly Dictionary<string, string> shown = new Dictionary<string, string> ();
-	readonly Dictionary<Image, float> scales = new Dictionary<Image, float> ();
+	readonly Dictionary<Transform, float> scales = new Dictionary<Transform, float> ();
 
 	public Scene (DoubleInputActionRepository.Level level)
 	{
@@ -151,7 +151,8 @@ public class Scene
 	}
 
 	/// <summary>
-	/// The sprite names in Single or Multiple, or hidden; pulsing while the scale moves.
+	/// The sprite names in Single or Multiple, or hidden; pulsing while the scale moves between two
+	/// frames in a row in which the slot is shown.
 	/// </summary>
 	public string Shows (Transform slot)
 	{
@@ -159,11 +160,12 @@ public class Scene
 		GameObject multiple = slot.GetChild (1).gameObject;
 		Image[] images = single.activeSelf ? new[] { single.GetComponent<Image> () } : multiple.activeSelf ? multiple.GetComponentsInChildren<Image> () : new Image[0];
 		if (images.Length == 0) {
+			scales.Remove (slot);
 			return "hidden";
 		}
 		float scale = images [0].rectTransform.localScale.x;
-		bool pulsing = scales.TryGetValue (images [0], out float last) && last != scale;
-		scales [images [0]] = scale;
+		bool pulsing = scales.TryGetValue (slot, out float last) && last != scale;
+		scales [slot] = scale;
 		return string.Join ("+", images.Select (image => image.sprite.name)) + (pulsing ? " pulsing" : "");
 	}
 
