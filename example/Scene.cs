@@ -135,6 +135,8 @@ public class Scene
 			}
 			foreach (FsmEvent fsmEvent in sent) {
 				if (fsmEvent == listeners [i].nextActionEvent) {
+					scales.Remove (canvas.transform.GetChild (i).GetChild (0));
+					scales.Remove (canvas.transform.GetChild (i).GetChild (1));
 					fsms [i].Enter (i == 0 ? new UpdateUIFirst { action = listeners [i].currActionVar } : new UpdateUISecond { action = listeners [i].currActionVar });
 				} else if (fsmEvent == listeners [i].actionPerformedEvent) {
 					fsms [i].Enter (i == 0 ? new HideUIFirst () : new HideUISecond ());
@@ -152,7 +154,7 @@ public class Scene
 
 	/// <summary>
 	/// The sprite names in Single or Multiple, or hidden; pulsing while the scale moves between two
-	/// frames in a row in which the slot is shown.
+	/// frames in a row in which the slot shows the same step.
 	/// </summary>
 	public string Shows (Transform slot)
 	{
