@@ -104,7 +104,7 @@ public class Ritual : MonoBehaviour {
 			stepTimeP1=0;
 			
 		}
-		else if(ritualP2[currentStepP2].IsVerified(ControllerManager.ControllerIndex.Second))
+		if(ritualP2[currentStepP2].IsVerified(ControllerManager.ControllerIndex.Second))
 		{
 			Debug.Log("ritualP2 step "+currentStepP2+" verified for p2");
 			// Resetea el paso logrado de P2

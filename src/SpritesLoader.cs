@@ -21,7 +21,7 @@ public class SpritesLoader : MonoBehaviour {
 		if (Instance == null) {
 			Instance = this;
 		} else {
-			Destroy(Instance);
+			Destroy(this);
 		}
 
 		ButtonsSprites = new Dictionary<string, Sprite>();

@@ -19,7 +19,7 @@ namespace HutongGames.PlayMaker.Actions
 		/// </summary>
 		public override void OnEnter()
 		{
-			time = 0;
+			time.Value = 0;
 		}
 		
 		public override void OnUpdate()
