@@ -60,10 +60,10 @@ public class UpdateUIFirst : FsmStateAction {
 			// A mash combo sets both sides to pulse, so the other switch may change the right flag
 			// again.
 			case InputAction.InputActionType.MashCombo:
-				InputActionMashCombo    action2MC = (InputActionMashCombo)doubleAction.InputAction1;
+				InputActionMashCombo    action1MC = (InputActionMashCombo)doubleAction.InputAction1;
 				uiController.SendMessage("SetMashingLeft",true);
 				uiController.SendMessage("SetMashingRight",true);
-				uiController.SendMessage("SetSpriteLeftDouble",new Sprite[2]{SpritesLoader.Instance.ButtonsSprites[action2MC.controllerSide.ToString()+action2MC.buttonName.ToString()],SpritesLoader.Instance.ButtonsSprites[action2MC.controllerSide.ToString()+action2MC.buttonName2.ToString()]});
+				uiController.SendMessage("SetSpriteLeftDouble",new Sprite[2]{SpritesLoader.Instance.ButtonsSprites[action1MC.controllerSide.ToString()+action1MC.buttonName.ToString()],SpritesLoader.Instance.ButtonsSprites[action1MC.controllerSide.ToString()+action1MC.buttonName2.ToString()]});
 				break;
 				
 			}
