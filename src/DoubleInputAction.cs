@@ -8,13 +8,13 @@ public class DoubleInputAction : UnityEngine.Object, ICloneable {
 
     public DoubleInputAction(InputAction InputAction1, InputAction InputAction2)
     {
-        // Range with int bounds excludes the maximum, so b is true about half the time. Otherwise
-        // the sides from the clones are kept.
-        bool b = UnityEngine.Random.Range(0, 2) == 0;
+        // Range with int bounds excludes the maximum, so firstOnRight is true about half the time.
+        // Otherwise the sides from the clones are kept.
+        bool firstOnRight = UnityEngine.Random.Range(0, 2) == 0;
 		this.InputAction1 = (InputAction) InputAction1.Clone ();
 		this.InputAction2 = (InputAction) InputAction2.Clone ();
 
-        if (b)
+        if (firstOnRight)
         {
             this.InputAction1.SetControllerSide(ControllerManager.ControllerSide.Right);
             this.InputAction2.SetControllerSide(ControllerManager.ControllerSide.Left);
