@@ -94,10 +94,10 @@ namespace HutongGames.PlayMaker.Actions
 			lastVerifiedRatio = ratio;
 
 			// The E and J keys skip a step for the first and second controller.
-			var easyModeRight = Input.GetKeyDown (KeyCode.E) && controllerIndex == ControllerManager.ControllerIndex.First;
-			var easyModeLeft = Input.GetKeyDown (KeyCode.J) && controllerIndex == ControllerManager.ControllerIndex.Second;
+			var easyModeFirst = Input.GetKeyDown (KeyCode.E) && controllerIndex == ControllerManager.ControllerIndex.First;
+			var easyModeSecond = Input.GetKeyDown (KeyCode.J) && controllerIndex == ControllerManager.ControllerIndex.Second;
 
-			if (easyModeRight || easyModeLeft || currAction.IsVerified (controllerIndex)) {
+			if (easyModeFirst || easyModeSecond || currAction.IsVerified (controllerIndex)) {
 				currIndex++;
 				updateVars ();
 				Fsm.Event (eventTarget, actionPerformedEvent);
