@@ -54,10 +54,10 @@ public class SpritesLoader : MonoBehaviour {
 	/// </summary>
 	private Sprite GetSprite(string name, Sprite[] spriteCollection)
 	{
-		foreach (UnityEngine.Object sprite in spriteCollection) {
-			if((sprite).name==name)
+		foreach (Sprite sprite in spriteCollection) {
+			if(sprite.name==name)
 			{
-				return sprite as Sprite;
+				return sprite;
 			}
 		}
 		return null;
