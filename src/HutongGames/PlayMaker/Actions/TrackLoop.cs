@@ -4,13 +4,13 @@ using HutongGames.PlayMaker;
 
 namespace HutongGames.PlayMaker.Actions
 {
+	/// <summary>
+	/// Moves to the next or previous state when the looping track wraps around, chosen by
+	/// comparing currIndex with index.
+	/// </summary>
 	[ActionCategory("Norvabex")]
 	public class TrackLoop : FsmStateAction
 	{
-		/// <summary>
-		/// Moves to the next or previous state when the looping track wraps around, chosen by
-		/// comparing currIndex with index.
-		/// </summary>
 		public AudioSource audio;
 		public AudioMixerSnapshot snapshot;
 		public FsmEvent nextEvent;
