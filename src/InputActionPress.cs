@@ -32,9 +32,9 @@ public class InputActionPress : InputAction
 	public override bool IsViolated (ControllerManager.ControllerIndex controllerIndex)
 	{
 		bool violated = false;
-		foreach (ControllerManager.ButtonName buttonName2 in Enum.GetValues(typeof(ControllerManager.ButtonName)))
+		foreach (ControllerManager.ButtonName otherButtonName in Enum.GetValues(typeof(ControllerManager.ButtonName)))
 		{
-			if (buttonName2 != buttonName && ControllerManager.IsPressed (controllerIndex, controllerSide, buttonName2)) {
+			if (otherButtonName != buttonName && ControllerManager.IsPressed (controllerIndex, controllerSide, otherButtonName)) {
 				violated = true;
 				break;
 			}
