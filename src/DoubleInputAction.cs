@@ -72,8 +72,8 @@ public class DoubleInputAction : UnityEngine.Object, ICloneable {
 		// after it.
 		var clone = new DoubleInputAction(InputAction1, InputAction2);
 		
-		clone.InputAction1.controllerSide = InputAction1.controllerSide;
-		clone.InputAction2.controllerSide = InputAction2.controllerSide;
+		clone.InputAction1.SetControllerSide (InputAction1.controllerSide);
+		clone.InputAction2.SetControllerSide (InputAction2.controllerSide);
 		
 		return clone;
 	}

@@ -43,5 +43,17 @@ public class DoubleInputActionTests
 			Assert.Equal (ControllerSide.Right, clone.InputAction1.controllerSide);
 			Assert.True (clone.IsEqualTo (pair));
 		}
+
+		// Mash combos carry inner mashes, which must read the side that the clone shows.
+		var mashPair = new DoubleInputAction (ButtonName.Bumper, ButtonName.Bumper);
+		mashPair.InputAction1 = new InputActionMashCombo (ControllerSide.Left, ButtonName.ButtonUp, ButtonName.Bumper);
+		mashPair.InputAction2 = new InputActionMashCombo (ControllerSide.Right, ButtonName.ButtonDown, ButtonName.Bumper);
+		for (int i = 0; i < 20; i++) {
+			var clone = (DoubleInputAction)mashPair.Clone ();
+			Assert.Equal (ControllerSide.Left, clone.InputAction1.controllerSide);
+			Assert.Equal (ControllerSide.Right, clone.InputAction2.controllerSide);
+			Play.Mash (6, "LB_1 DPad_YAxis_1=1 RB_1 A_1", () => clone.InternalUpdate (ControllerIndex.First));
+			Assert.True (clone.IsVerified (ControllerIndex.First));
+		}
 	}
 }
